@@ -7,6 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
 using NationalInstruments.Controls;
+using Cursor = System.Windows.Input.Cursor;
 
 namespace NationalInstruments.InstrumentFramework.Controls
 {

@@ -1,5 +1,4 @@
 using NationalInstruments.Controls.Tables.View;
-using NationalInstruments.Controls.Numerics;
 
 namespace NationalInstruments.InstrumentFramework.Controls
 {

@@ -10,7 +10,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
     /// View model that exposes properties that are useful for data binding in ItemsControl and
     /// can resolve to a Plot when Visibility is Visible.
     /// </summary>
-    public sealed class PlotViewModel
+    public sealed class PlotViewModel : IPlotViewModel
     {
         /// <summary>
         /// This is assigned only by CreatePlot. The setters forward their changes only to the most

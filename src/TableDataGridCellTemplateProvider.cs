@@ -1,18 +1,13 @@
 using System;
 using System.Windows;
 using NationalInstruments.Controls;
-using NationalInstruments.Controls.Booleans;
 using NationalInstruments.Controls.Internal;
-using NationalInstruments.Controls.Internal.Numerics;
-using NationalInstruments.Controls.Numerics;
 using NationalInstruments.Controls.Primitives;
-using NationalInstruments.Controls.Text;
 using NationalInstruments.Controls.Tables;
 using NationalInstruments.Controls.Tables.Model;
 using NationalInstruments.Controls.Tables.View;
 using NationalInstruments.Core;
 
-using NationalInstruments.Controls.Paths;
 
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
