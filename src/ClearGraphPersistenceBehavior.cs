@@ -34,6 +34,11 @@ namespace NationalInstruments.InstrumentFramework.Controls
             AssociatedObject.Loaded += AssociatedObjectLoaded;
         }
 
+        protected override void OnDetaching()
+        {
+            AssociatedObject.Loaded -= AssociatedObjectLoaded;
+        }
+
         private void AssociatedObjectLoaded(object sender, RoutedEventArgs e)
         {
             // AssociatedObject is read when the action runs, not when it is created.

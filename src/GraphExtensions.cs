@@ -332,25 +332,28 @@ namespace NationalInstruments.InstrumentFramework.Controls
 
             Graph g = (Graph)d;
             // Either property may be unset; a missing one counts as empty so the merge still runs.
-            IEnumerable<object> currentMarkerViewModelsSource = ((IEnumerable)GetMarkerViewModels(g))?.Cast<object>();
+            IEnumerable currentMarkerViewModelsSource = GetMarkerViewModels(g);
             if (currentMarkerViewModelsSource == null)
             {
                 currentMarkerViewModelsSource = Enumerable.Empty<object>();
             }
 
-            IEnumerable<object> currentChildrenSource = ((IEnumerable)GetChildrenSource(g))?.Cast<object>();
+            IEnumerable currentChildrenSource = GetChildrenSource(g);
             if (currentChildrenSource == null)
             {
                 currentChildrenSource = Enumerable.Empty<object>();
             }
 
-            // Markers come before other children. The concatenation is a fixed query, not an
-            // observable collection, so adding to either source later does not reach the graph;
-            // only setting one of the two properties again rebuilds Children.
-            IEnumerable<object> newSource = currentMarkerViewModelsSource.Concat(currentChildrenSource);
+            // Markers come before other children. The view of a composite collection follows
+            // changes in both sources, so adding to either later also reaches the graph.
+            CompositeCollection newSource = new CompositeCollection
+            {
+                new CollectionContainer { Collection = currentMarkerViewModelsSource },
+                new CollectionContainer { Collection = currentChildrenSource }
+            };
 
-            // A view is made over the concatenation each time, while the synchronizer, and the
-            // target Children, are reused.
+            // A view is made over the composite collection each time, while the synchronizer, and
+            // the target Children, are reused.
             SetupSynchronizer(g, converter, g.Children, _childrenSynchronizerProperty, CollectionViewSource.GetDefaultView(newSource));
         }
 

@@ -505,7 +505,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
         {
             get
             {
-                return this.PositionX;
+                return _relativeX;
             }
         }
 
@@ -520,7 +520,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
         {
             get
             {
-                return this.PositionY;
+                return _relativeY;
             }
         }
 

@@ -485,23 +485,31 @@ namespace NationalInstruments.InstrumentFramework.Controls
         }
 
         /// <summary>
-        /// Direction, mode and reverse changes only swap the strategy. The transform and
-        /// RelativePosition keep their values until the next position, offset, size or visibility
-        /// change.
+        /// Direction, mode and reverse changes swap the strategy, then place the transform and
+        /// RelativePosition by the new one.
         /// </summary>
         private static void OnArrowDirectionChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnPositionModeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnReverseDirectionChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnPositionChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
@@ -513,7 +521,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
             handle.UpdateTranslateTransform();
             handle.PositionChanged?.Invoke(
                 handle, 
-                new ValueChangedEventArgs<double>(0, handle.Position, PropertyChangeSource.Thumb));
+                new ValueChangedEventArgs<double>((double)e.OldValue, handle.Position, PropertyChangeSource.Thumb));
         }
 
         private static void OnOffsetChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)

@@ -21,7 +21,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
           "VisualItemCollection",
           typeof(ObservableCollection<object>),
           typeof(ResizableGrid),
-          new PropertyMetadata(new ObservableCollection<object>(), OnVisualItemCollectionPropertyChanged));
+          new PropertyMetadata(null, OnVisualItemCollectionPropertyChanged));
 
         /// <summary>
         /// Identify VisualItemTemplate dependency property
@@ -55,6 +55,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
         /// </summary>
         private const int MinNumberOfItems = 1;
         private const double DefaultHeightOfGridSplitter = 2;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="ResizableGrid"/> class with a collection of its own.
+        /// </summary>
+        public ResizableGrid()
+        {
+            SetCurrentValue(VisualItemCollectionProperty, new ObservableCollection<object>());
+        }
 
         /// <summary>
         /// Gets or sets the VisualItemCollection attached to the object.
@@ -106,8 +114,10 @@ namespace NationalInstruments.InstrumentFramework.Controls
             if (oldValue != null)
             {
                 // The old collection is unhooked first, so its later changes no longer alter this
-                // grid.
+                // grid, and its items are taken off the grid.
                 oldValue.CollectionChanged -= control.VisualItemCollectionChanged;
+                control.Children.Clear();
+                control.RowDefinitions.Clear();
             }
 
             if (newValue != null)
@@ -201,6 +211,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
 
                     break;
 
+                case NotifyCollectionChangedAction.Replace:
+                case NotifyCollectionChangedAction.Move:
+                    // The grid is rebuilt, so it shows the items in their new order.
+                    Children.Clear();
+                    RowDefinitions.Clear();
+                    AddVisualItems(VisualItemCollection);
+                    break;
+
                 case NotifyCollectionChangedAction.Reset:
                     // On Reset the grid is cleared but not rebuilt, so any items still in the
                     // collection stay hidden until they are added again.
@@ -255,6 +273,17 @@ namespace NationalInstruments.InstrumentFramework.Controls
                     {
                         RowDefinitions.Remove(row);
                     }
+                }
+            }
+
+            // A splitter row left at the top, once the first item is gone, goes with its splitter.
+            if (RowDefinitions.Count > 0 && RowDefinitions[0].Height.IsAuto)
+            {
+                Children.Remove(Children.Cast<UIElement>().First(child => GetRow(child) == 0));
+                RowDefinitions.RemoveAt(0);
+                foreach (UIElement child in Children)
+                {
+                    SetRow(child, GetRow(child) - 1);
                 }
             }
 

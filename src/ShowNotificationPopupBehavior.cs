@@ -87,6 +87,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
         }
 
         /// <summary>
+        /// Called when the behavior is being detached from its associated object.
+        /// </summary>
+        protected override void OnDetaching()
+        {
+            AssociatedObject.Loaded -= AssociatedObjectLoaded;
+        }
+
+        /// <summary>
         /// The action is published only after Loaded, so invoking it earlier does nothing because
         /// the property is still null.
         /// </summary>
@@ -122,9 +130,9 @@ namespace NationalInstruments.InstrumentFramework.Controls
         private void NotificationPopupClosed(object sender, EventArgs e)
         {
             ((NotificationPopup)sender).NotificationClosed -= NotificationPopupClosed;
-            // This closes whichever popup is held now; if a second popup was opened before the
-            // first closed, closing the first one hides the second.
-            _popup.IsOpen = false;
+            // The popup that holds this notification is closed, even if a newer one was opened
+            // since.
+            ((Popup)((NotificationPopup)sender).Parent).IsOpen = false;
         }
     }
 }

@@ -135,9 +135,9 @@ namespace NationalInstruments.InstrumentFramework.Controls
                         {
                         try
                             {
-                            // Only the numeric value is set on the new object. Maximum, minimum,
-                            // formatter and units are not carried over here.
-                            Cell.Value = new TableDataSimpleNumericValue { TableDataNumericValue = _textBox.Value };
+                            // The new number keeps the maximum, minimum, formatter and units of the
+                            // value it replaces.
+                            Cell.Value = new TableDataSimpleNumericValue((ITableDataNumericValue)Cell.Value) { TableDataNumericValue = _textBox.Value };
                             }
                         catch (FormatException)
                             {

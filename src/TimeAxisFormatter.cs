@@ -110,14 +110,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
 			}
 
 		/// <summary>
-		/// Adds 1 ms whenever the millisecond count ends in 9. For example, 999 ms becomes 1000 ms,
-		/// and 19 ms also becomes 20 ms.
+		/// Adds 1 ms whenever the span falls less than 0.001 ms short of a whole millisecond. For example,
+		/// 999.9999 ms becomes 1000.9999 ms and shows as 1000 ms, while 19 ms stays 19 ms.
 		/// </summary>
 		static PrecisionTimeSpan RoundOffErrors(PrecisionTimeSpan timeSpan)
 			{
 			// In cases when milliseconds are stored as 0.9999999 instead of 1, hardware times generate seconds
 			// instead of milliseconds. This is an incorrect behavior so we are fixing this by rounding this up.
-			if (timeSpan.Milliseconds % 10 == 9)
+			if (timeSpan.TotalMilliseconds % 1 > 0.999)
 				{
 				timeSpan += PrecisionTimeSpan.FromMilliseconds(1);
 				}
@@ -125,8 +125,8 @@ namespace NationalInstruments.InstrumentFramework.Controls
 			}
 
 		/// <summary>
-		/// Example: with StartTime 10:00:00.000 and a value of 10:00:01.999, the elapsed time is
-		/// 1.999 s, which rounds to 2.000 s.
+		/// Example: with StartTime 10:00:00.000 and a value of 10:00:01.9999999, the elapsed time is
+		/// 1.9999999 s, which rounds to 2.000 s.
 		/// </summary>
 		PrecisionDateTime GetRelativeTimeStamp(PrecisionDateTime precisionDateTime)
 			{

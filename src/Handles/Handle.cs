@@ -463,17 +463,26 @@ namespace NationalInstruments.InstrumentFramework.Controls.Handles
 
         private static void OnArrowDirectionChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnPositionModeChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnReverseDirectionChanged(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
-            ((Handle)dependencyObject).UpdatePlacementHelper();
+            var handle = (Handle)dependencyObject;
+            handle.UpdatePlacementHelper();
+            handle.UpdateTranslateTransform();
+            handle.UpdateRelativePosition();
         }
 
         private static void OnPositionChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)
@@ -484,9 +493,8 @@ namespace NationalInstruments.InstrumentFramework.Controls.Handles
             // also recomputes OffScreen.
             handle.UpdateRelativePosition();
             handle.UpdateTranslateTransform();
-            // Raised for every change, including bound and programmatic ones. The first argument
-            // is always 0.
-            handle.PositionChanged?.Invoke(handle, new ValueChangedEventArgs<double>(0, handle.Position, PropertyChangeSource.User));
+            // Raised for every change, including bound and programmatic ones.
+            handle.PositionChanged?.Invoke(handle, new ValueChangedEventArgs<double>((double)e.OldValue, handle.Position, PropertyChangeSource.User));
         }
 
         private static void OnOffsetChanged(DependencyObject o, DependencyPropertyChangedEventArgs e)

@@ -70,12 +70,9 @@ namespace NationalInstruments.InstrumentFramework.Controls.Menu.Internal
 
         public int CompareTo(IMenuItem other)
         {
-            // Ordering looks at Weight only; Text plays no part.
-            if (Weight >= other.Weight)
-            {
-                return 1;
-            }
-            return -1;
+            // Ordering looks at Weight, then at Text, so only an entry equal to this one gives 0.
+            int result = Weight.CompareTo(other.Weight);
+            return result != 0 ? result : string.CompareOrdinal(Text, other.Text);
         }
 
         public bool Equals(IMenuItem menuItem)

@@ -62,9 +62,9 @@ namespace NationalInstruments.Controls.Primitives
         }
 
         /// <summary>
-        /// Gets the milliseconds part of the span, from -999 to 999.
+        /// Gets the whole span in milliseconds, fractions of a millisecond included.
         /// </summary>
-        public int Milliseconds => TimeSpan.Milliseconds;
+        public double TotalMilliseconds => TimeSpan.TotalMilliseconds;
 
         internal TimeSpan TimeSpan { get; }
 
