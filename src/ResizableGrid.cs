@@ -287,8 +287,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
                 }
             }
 
-            // A single remaining row is set to a star height, so it fills the grid even when that
-            // row was the splitter's auto row.
+            // A single remaining row is set to a star height, so it fills the grid.
             if (RowDefinitions.Count == MinNumberOfItems)
             {
                 RowDefinitions.First().Height = new GridLength(MinNumberOfItems, GridUnitType.Star);
