@@ -678,7 +678,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
             else if (axisScaleKind == RangeScaleKind.LogarithmBase10)
                 return GetRelativePositionOnLinearScale(Math.Log10(scalarPosition),
                                                         Math.Log10(axisMinimum),
-                                                        Math.Log10((axisMaximum)));
+                                                        Math.Log10(axisMaximum));
             else
                 return double.NaN;
         }

@@ -24,7 +24,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
                 typeof(string),
                 typeof(HelpSourceExtensions),
                 new PropertyMetadata(
-                    (string)string.Empty,
+                    string.Empty,
                     OnHelpSourceIdSourceChanged));
 
         /// <summary>
@@ -35,7 +35,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
                 typeof(string),
                 typeof(HelpSourceExtensions),
                 new FrameworkPropertyMetadata(
-                    (string)string.Empty,
+                    string.Empty,
                     FrameworkPropertyMetadataOptions.Inherits,
                     OnContextHelpSourceIdSourceChanged));
 
@@ -47,7 +47,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
                 typeof(string),
                 typeof(HelpSourceExtensions),
                 new FrameworkPropertyMetadata(
-                    (string)string.Empty,
+                    string.Empty,
                     FrameworkPropertyMetadataOptions.Inherits,
                     OnContextHelpSourceIdSourceChanged));
 

@@ -153,7 +153,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
         /// </summary>
         public object SelectedValue
         {
-            get { return (object)GetValue(SelectedValueProperty); }
+            get { return GetValue(SelectedValueProperty); }
             set { SetValue(SelectedValueProperty, value); }
         }
 

@@ -43,7 +43,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
             {
             // A new text box is built on every Edit call, replacing the previous child.
             _textBox = CreateNumericTextBoxChild();	
-            (_textBox as FrameworkElement).Style = Resources[ControlStyleKey] as Style;
+            _textBox.Style = Resources[ControlStyleKey] as Style;
 
             IsOpen = true;
 
