@@ -761,10 +761,8 @@ namespace NationalInstruments.InstrumentFramework.Controls
         /// </summary>
         private void UpdateRenderTargetOptions()
         {
-            var renderer = this;
-
             // create the RenderTargetOptions
-            _renderOptions = new RenderTargetOptions(renderer, new[]
+            _renderOptions = new RenderTargetOptions(this, new[]
             {
                 RenderTargetOption.CreateBinding(RenderTargetOptionsProperty.StrokeBrush, DashColorProperty),
                 RenderTargetOption.CreateBinding(RenderTargetOptionsProperty.StrokeDashArray, DashArrayProperty),
@@ -779,10 +777,8 @@ namespace NationalInstruments.InstrumentFramework.Controls
         /// </summary>
         private void UpdateRenderTargetSecondaryOptions()
         {
-            var renderer = this;
-
             // create the RenderTargetOptions
-            _renderOptionsSecondary = new RenderTargetOptions(renderer, new[]
+            _renderOptionsSecondary = new RenderTargetOptions(this, new[]
             {
                 RenderTargetOption.CreateBinding(RenderTargetOptionsProperty.StrokeBrush, DashColorSecondaryProperty),
                 RenderTargetOption.CreateBinding(RenderTargetOptionsProperty.StrokeThickness, DashThicknessProperty),

@@ -647,8 +647,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
             // If the mouse is over the handle, fire the double-click event
             if (layoutPanel != null && layoutPanel.IsHitTestVisible)
             {
-                var doubleClick = DoubleClick;
-                doubleClick?.Invoke(sender, mouseButtonEventArgs);
+                DoubleClick?.Invoke(sender, mouseButtonEventArgs);
             }
         }
 

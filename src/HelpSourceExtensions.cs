@@ -177,7 +177,6 @@ namespace NationalInstruments.InstrumentFramework.Controls
             // Only FrameworkElement targets are supported. Attaching to any other type throws
             // here.
             var frameworkElement = (FrameworkElement)d;
-            var contextHelpTitle = (string)frameworkElement.GetValue(ContextHelpTitleProperty);
             var helpSourceId = (string)frameworkElement.GetValue(HelpSourceIdProperty);
 
             // Helper will construct a full help ID using the passed help ID.  It will also create

@@ -149,8 +149,6 @@ namespace NationalInstruments.InstrumentFramework.Controls
     private void UpdatePlotLegendColumnTemplates()
     {
       var index = 0;
-      var columnCount = Columns.Count;
-      var columnTemplateCount = PlotLegendColumnTemplates.Count;
       foreach (var column in Columns)
       {
         if (column is DataGridTemplateColumn templateColumn)
@@ -168,8 +166,6 @@ namespace NationalInstruments.InstrumentFramework.Controls
     private void UpdateColumnHeaders()
     {
       var index = 0;
-      var columnCount = Columns.Count;
-      var columnHeaderCount = PlotLegendColumnHeaders.Count;
       foreach (var column in Columns)
       {
         if (column is DataGridTemplateColumn templateColumn)

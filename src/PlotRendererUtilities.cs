@@ -61,13 +61,12 @@ namespace NationalInstruments.InstrumentFramework.Controls
             // Unlike the public overload, this uses a direct cast, so a non-brush result throws
             // InvalidCastException instead of failing the null check.
             var brush = (Brush)converter.ConvertFromString(plotColorAsString);
-            var dashedLine = new LinePlotRenderer
+            return new LinePlotRenderer
             {
                 Stroke = brush,
                 StrokeThickness = strokeThickness,
                 StrokeDashArray = new DoubleCollection { 2, 2 }
             };
-            return dashedLine;
         }
     }
 }

@@ -201,13 +201,11 @@ namespace NationalInstruments.InstrumentFramework.Controls
             switch (e.Action)
             {
                 case NotifyCollectionChangedAction.Add:
-                    var newItems = e.NewItems;
-                    AddVisualItems(newItems);
+                    AddVisualItems(e.NewItems);
 
                     break;
                 case NotifyCollectionChangedAction.Remove:
-                    var oldItems = e.OldItems;
-                    RemoveVisualItems(oldItems);
+                    RemoveVisualItems(e.OldItems);
 
                     break;
 

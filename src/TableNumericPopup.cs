@@ -80,10 +80,9 @@ namespace NationalInstruments.InstrumentFramework.Controls
         private void CommitTextBox()
             {
             // attempts to move focus off the text box
-            TraversalRequest tRequest = new TraversalRequest(FocusNavigationDirection.Up);
             // Moving focus off the box makes it commit the typed text to Value, which the Closed
             // handler reads.
-            _textBox.MoveFocus(tRequest);
+            _textBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Up));
             }
 
         private void MonitorKeyAndMouseEvents()
