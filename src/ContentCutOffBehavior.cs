@@ -84,20 +84,19 @@ namespace NationalInstruments.InstrumentFramework.Controls
             // plus margins.
             frameworkElement.Measure(new Size(double.MaxValue, double.MaxValue));
 
-            double height = frameworkElement.Margin.Top + frameworkElement.Margin.Bottom;
+            double verticalMargins = frameworkElement.Margin.Top + frameworkElement.Margin.Bottom;
             // Ratio of rendered height to measured content height. Example: ActualHeight 30,
             // DesiredSize.Height 24, vertical margins 4 gives 30 / 20 = 1.5.
-            double scaleY = frameworkElement.ActualHeight / (frameworkElement.DesiredSize.Height - height);
+            double scaleY = frameworkElement.ActualHeight / (frameworkElement.DesiredSize.Height - verticalMargins);
 
-            double width = frameworkElement.Margin.Left + frameworkElement.Margin.Right;
+            double horizontalMargins = frameworkElement.Margin.Left + frameworkElement.Margin.Right;
             // Content width with margins removed, scaled by the same ratio. Example:
             // DesiredSize.Width 160, horizontal margins 10, scale 1.5 gives 150 / 1.5 = 100.
-            double desiredWidth = (frameworkElement.DesiredSize.Width - width) / scaleY;
-            // True when the content fits, despite the variable name.
-            bool sizeIsLessThanContent = frameworkElement.ActualWidth >= desiredWidth;
+            double desiredWidth = (frameworkElement.DesiredSize.Width - horizontalMargins) / scaleY;
+            bool contentFits = frameworkElement.ActualWidth >= desiredWidth;
 
             frameworkElement.SetCurrentValue(FrameworkElement.MaxWidthProperty, maxWidth);
-            return sizeIsLessThanContent;
+            return contentFits;
         }
 
         /// <summary>

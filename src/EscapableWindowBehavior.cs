@@ -17,7 +17,7 @@ namespace NationalInstruments.InstrumentFramework.Controls
     {
       // Subscribes to bubbling KeyDown, so a child control that marks Escape handled, such as an
       // open combo box, keeps the window open.
-      AssociatedObject.KeyDown += HandlePreviewKeyDown;
+      AssociatedObject.KeyDown += HandleKeyDown;
     }
     
     /// <summary>
@@ -26,10 +26,10 @@ namespace NationalInstruments.InstrumentFramework.Controls
     protected override void OnDetaching()
     {
       // Unhooking on detach stops the behavior from holding the window through the handler.
-      AssociatedObject.KeyDown -= HandlePreviewKeyDown;
+      AssociatedObject.KeyDown -= HandleKeyDown;
     }
 
-    private void HandlePreviewKeyDown(Object sender, KeyEventArgs e)
+    private void HandleKeyDown(Object sender, KeyEventArgs e)
     {
       if(e.Key == Key.Escape)
       {

@@ -3,7 +3,7 @@ using System.Windows;
 namespace NationalInstruments.InstrumentFramework.Controls
 {
     /// <summary>
-    /// Governs how <see cref="PlacementPointer"/> handles should react to user manipulation.
+    /// Governs how <see cref="Handle"/> handles should react to user manipulation.
     /// </summary>
     public interface IHandlePlacementStrategy
     {

@@ -77,14 +77,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
 
     private static void OnPlotLegendColumnTemplatesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-      var resultSet = (PlotLegend)d;
-      resultSet.OnPlotLegendColumnTemplatesChanged();
+      var plotLegend = (PlotLegend)d;
+      plotLegend.OnPlotLegendColumnTemplatesChanged();
     }
 
     private static void OnColumnHeadersChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-      var resultSet = (PlotLegend)d;
-      resultSet.OnColumnHeadersChanged();
+      var plotLegend = (PlotLegend)d;
+      plotLegend.OnColumnHeadersChanged();
     }
 
     private void GenerateColumns()

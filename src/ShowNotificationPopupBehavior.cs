@@ -110,14 +110,14 @@ namespace NationalInstruments.InstrumentFramework.Controls
         {
             // Message and Placement are read at the moment the popup is shown, so later changes
             // apply only to popups shown afterwards.
-            var popupController = new NotificationPopup(Message);
+            var notificationPopup = new NotificationPopup(Message);
             // The handler is removed again when the notification closes, so a closed popup does
             // not keep this behaviour subscribed.
-            popupController.NotificationClosed += NotificationPopupClosed;
+            notificationPopup.NotificationClosed += NotificationPopupClosed;
 
             _popup = new Popup
             {
-                Child = popupController,
+                Child = notificationPopup,
                 PlacementTarget = AssociatedObject,
                 Placement = Placement,
                 StaysOpen = true,
